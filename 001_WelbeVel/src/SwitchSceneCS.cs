@@ -25,7 +25,7 @@ public class SwitchSceneCS : MonoBehaviour
 		Application.LoadLevel (Application.loadedLevel);
 	}
 
-	void LoadLevel(string str){		
+	public void LoadLevel(string str){		
 		if (settingMngr.audioMngr != null) {
 			settingMngr.audioMngr.btnClickSrc.Play ();
 		}
