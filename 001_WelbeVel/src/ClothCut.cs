@@ -56,7 +56,7 @@ public class ClothCut : MonoBehaviour {
 	/// (0.003), so about 334 events fill a bar.
 	/// </summary>
 	public float[] time = new float[2];
-	public bool[] rub = new bool[2];
+	public bool[] rub = new bool[4];
 	int curId, curMark;
 	public ParticleSystem particle, flower1, flower2;
 	float speed;
