@@ -26,7 +26,11 @@ public abstract class Scene
 	{
 		GameObject g = new GameObject(name);
 		g.SetActive(active);
-		if (parent != null) { g.transform.SetParent(parent.transform); }
+		if (parent != null)
+		{
+			g.transform.SetParent(parent.transform);
+			g.transform.localPosition = Vector3.zero;
+		}
 		return g;
 	}
 
