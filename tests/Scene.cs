@@ -92,6 +92,17 @@ public abstract class Scene
 		return a;
 	}
 
+	/// <summary>The first scene's ad handler, started through WelbeVelManager.</summary>
+	protected static HeyzapHandler Ads()
+	{
+		HeyzapHandler handler = Make("HeyzapHandler").AddComponent<HeyzapHandler>();
+		GameObject manager = Make("WelbeVelManager");
+		manager.AddComponent<WelbeVel.WelbeVelManager>();
+		manager.AddComponent<GoogleAnalyticsV4>();
+		Player.Run(0);
+		return handler;
+	}
+
 	/// <summary>Sets a serialized private field, as the inspector does.</summary>
 	protected static void Serialize(object target, string field, object value)
 	{
