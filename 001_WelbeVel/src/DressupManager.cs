@@ -597,9 +597,9 @@ public class DressupManager : MonoBehaviour
             curObj.transform.SetParent(curPEG.transform);
         }
 
-        if (curN != 0)
+        if (dragable || dragable2)
         {
-            dragable = false;
+            dragable = dragable2 = false;
 
 
             int spriteLoc = int.Parse(curObj.name);
