@@ -75,21 +75,7 @@ public abstract class Scene
 	/// <summary>The persistent AudioManager, tagged "Player", as the first scene holds it.</summary>
 	protected static AudioManager Audio()
 	{
-		GameObject g = Make("AudioManager");
-		g.tag = "Player";
-		AudioManager a = g.AddComponent<AudioManager>();
-		a.bgmSrc = g.AddComponent<AudioSource>();
-		a.btnClickSrc = g.AddComponent<AudioSource>();
-		a.settingClickSrc = g.AddComponent<AudioSource>();
-		a.revealSrc = g.AddComponent<AudioSource>();
-		a.particleSrc1 = g.AddComponent<AudioSource>();
-		a.particleSrc2 = g.AddComponent<AudioSource>();
-		a.specialSrc1 = g.AddComponent<AudioSource>();
-		a.specialSrc2 = g.AddComponent<AudioSource>();
-		a.clips = new AudioClip[9];
-		for (int i = 0; i < a.clips.Length; i++) { a.clips[i] = new AudioClip("clip" + i); }
-		a.btnClickClips = new AudioClip[] { new AudioClip("click0"), new AudioClip("click1") };
-		return a;
+		return Scenes.Audio();
 	}
 
 	/// <summary>The first scene's ad handler, started through WelbeVelManager.</summary>

@@ -42,6 +42,23 @@ public static class Scenes
 
 	static void Splash()
 	{
+		Audio().bgmSrc.Play();
+
+		new GameObject("HeyzapHandler").AddComponent<HeyzapHandler>();
+		GameObject manager = new GameObject("WelbeVelManager");
+		manager.AddComponent<WelbeVelManager>();
+		manager.AddComponent<GoogleAnalyticsV4>();
+
+		GameObject exit = new GameObject("ExitPanel");
+		exit.tag = "Exit";
+		exit.AddComponent<ExitPanel>().Panel = exit.AddComponent<Animator>();
+
+		new GameObject("SceneSwitch").AddComponent<AutomaticSceneSwitch>();
+	}
+
+	/// <summary>The AudioManager tagged "Player", with its sources and clips.</summary>
+	public static AudioManager Audio()
+	{
 		GameObject audio = new GameObject("AudioManager");
 		audio.tag = "Player";
 		AudioManager audioMngr = audio.AddComponent<AudioManager>();
@@ -57,18 +74,7 @@ public static class Scenes
 		audioMngr.btnClickClips = new AudioClip[2];
 		for (int i = 0; i < audioMngr.clips.Length; i++) { audioMngr.clips[i] = new AudioClip("clip" + i); }
 		for (int i = 0; i < audioMngr.btnClickClips.Length; i++) { audioMngr.btnClickClips[i] = new AudioClip("click" + i); }
-		audioMngr.bgmSrc.Play();
-
-		new GameObject("HeyzapHandler").AddComponent<HeyzapHandler>();
-		GameObject manager = new GameObject("WelbeVelManager");
-		manager.AddComponent<WelbeVelManager>();
-		manager.AddComponent<GoogleAnalyticsV4>();
-
-		GameObject exit = new GameObject("ExitPanel");
-		exit.tag = "Exit";
-		exit.AddComponent<ExitPanel>().Panel = exit.AddComponent<Animator>();
-
-		new GameObject("SceneSwitch").AddComponent<AutomaticSceneSwitch>();
+		return audioMngr;
 	}
 
 	static void Home()
