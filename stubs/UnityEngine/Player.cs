@@ -102,7 +102,8 @@ namespace UnityEngine
 			{
 				if (g.activeInHierarchy) { Wake(g, false); }
 			}
-			foreach (Component c in Live())
+			List<Component> live = Live();
+			foreach (Component c in live)
 			{
 				if (c.awoken && !c.started && ((MonoBehaviour)c).enabled && c.go.activeInHierarchy && !c.destroyed)
 				{
@@ -111,7 +112,7 @@ namespace UnityEngine
 					if (routine != null) { ((MonoBehaviour)c).StartCoroutine(routine); }
 				}
 			}
-			foreach (Component c in Live())
+			foreach (Component c in live)
 			{
 				if (c.started && ((MonoBehaviour)c).enabled && c.go.activeInHierarchy && !c.destroyed) { Send(c, "Update"); }
 			}
