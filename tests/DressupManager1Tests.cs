@@ -179,6 +179,12 @@ public class DressupManager1Tests : Scene
 		Assert.True(slot.GetChild(0).gameObject.activeSelf);
 		Assert.False(s.p3BtnUp.activeSelf);
 		Assert.True(s.p3BtnDown.activeSelf);
+
+		s.BtnClickDown();
+		s.BtnClickDown();
+		s.ShowPanel3Parts(3);
+		s.ShowPanel3Parts(1);
+		for (int page = 1; page <= 5; page++) { Assert.False(slot.GetChild(page).gameObject.activeSelf); }
 	}
 
 	[Fact]

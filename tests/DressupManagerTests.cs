@@ -74,12 +74,6 @@ public class DressupManagerTests : Scene
 		Assert.Equal("00/000/0", PlayerPrefs.GetString("Girl"));
 		Assert.Same(d.modelPropsSpr[5], d.panel3PropsSpr[5]);
 
-		d.ShowPanel3Parts(2);
-		d.ShowPanel3Group(1);
-		DressWith(7, 2);
-		Assert.Same(d.modelPropsSpr[23], d.modelParts[2].GetComponent<Image>().sprite);
-		Assert.True(d.modelParts[2].activeSelf);
-
 		d.ShowPanel3Parts(1);
 		Assert.Same(d.panel3PropsSpr[13], Prop(5).sprite);
 		Assert.Equal("13", Prop(5).name);
@@ -92,8 +86,17 @@ public class DressupManagerTests : Scene
 		Assert.False(Prop(4).GetComponent<CanvasGroup>().interactable);
 		Assert.False(Prop(1).GetComponent<CanvasGroup>().interactable);
 		Assert.True(Prop(0).GetComponent<CanvasGroup>().interactable);
+		Image first = Prop(0);
 		DressWith(0, 1);
 		Assert.Same(d.modelPropsSpr[8], d.modelParts[1].GetComponent<Image>().sprite);
+
+		d.ShowPanel3Parts(2);
+		Assert.Same(first, Prop(0));
+		Assert.False(first.GetComponent<CanvasGroup>().interactable);
+		d.ShowPanel3Group(1);
+		DressWith(7, 2);
+		Assert.Same(d.modelPropsSpr[23], d.modelParts[2].GetComponent<Image>().sprite);
+		Assert.True(d.modelParts[2].activeSelf);
 		Assert.False(d.doneBtn.activeSelf);
 
 		d.ShowPanel3Parts(0);
@@ -128,6 +131,11 @@ public class DressupManagerTests : Scene
 		Assert.True(Prop(4).GetComponent<CanvasGroup>().interactable);
 		Assert.False(lockOf4.activeSelf);
 		Assert.True(d.particles[1].isPlaying);
+
+		Player.Run(0);
+		d.UnlockReward(locks[1]);
+		d.PlayVideoAds();
+		Assert.Equal("10/011/1", PlayerPrefs.GetString("Girl"));
 	}
 
 	[Fact]
@@ -150,6 +158,10 @@ public class DressupManagerTests : Scene
 		Assert.Same(d.panel3S.transform, d.rewardBtnsParent.transform.parent);
 		Assert.Equal(8, d.panel3PropsImg.Length);
 		Assert.Same(d.panel3Content.GetChild(7).GetComponent<Image>(), Prop(7));
+		d.ShowPanel3Parts(1);
+		Assert.Same(d.panel3Content.GetChild(3).GetComponent<Image>(), Prop(3));
+		DressWith(3, 1);
+		Assert.Same(d.modelPropsSpr[11], d.modelParts[1].GetComponent<Image>().sprite);
 	}
 
 	[Fact]

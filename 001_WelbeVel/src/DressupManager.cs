@@ -87,6 +87,7 @@ public class DressupManager : MonoBehaviour
     int noOfPartCompleted;
 
     public Image[] panel3PropsImg;
+    Image[] panel3Props;
     public GameObject[] popups;
     public ParticleSystem[] particles;
 
@@ -348,18 +349,9 @@ public class DressupManager : MonoBehaviour
         if (n != 0)
         {
             // ShowPanelE points panel3PropsImg at panelE's children, so it is pointed back at the
-            // panel3 groups here.
-            for (int i = 0; i < panel3PropsImg.Length; i++)
-            {
-                if (i < p3G1ChildCount)
-                {
-                    panel3PropsImg[i] = panel3G1.transform.GetChild(i).GetComponent<Image>();
-                }
-                else
-                {
-                    panel3PropsImg[i] = panel3G2.transform.GetChild(i - p3G1ChildCount).GetComponent<Image>();
-                }
-            }
+            // props LevelInitiate found. Drops and reward buttons reorder the children, so they are
+            // not picked by index again.
+            panel3Props.CopyTo(panel3PropsImg, 0);
         }
 
         curN = n;
@@ -773,6 +765,7 @@ public class DressupManager : MonoBehaviour
                 }
             }
         }
+        panel3Props = (Image[])panel3PropsImg.Clone();
 
         // The reward buttons move under whichever panel is in use, so they appear with it.
         if (isScrollAvailable)

@@ -419,7 +419,9 @@ public class DressupManager1 : MonoBehaviour
 		curG2 = Panel3Parts [n].transform.GetChild (1).gameObject;
 		checkRewardItems();
 		curG1.SetActive (true);
-		curG2.SetActive (false);
+		for (int i = 1; i < Panel3Parts [n].transform.childCount; i++) {
+			Panel3Parts [n].transform.GetChild (i).gameObject.SetActive (false);
+		}
 		p3BtnUp.SetActive (false);
 		p3BtnDown.SetActive (true);
 		panel3.GetComponent<Animator> ().Play ("Pane3Anim");

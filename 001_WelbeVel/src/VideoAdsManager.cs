@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Rewarded videos for DressupManager, which switches this object off and on to preload again.
+/// Rewarded videos for DressupManager: one is preloaded when this object is enabled (DressupManager
+/// switches it off and on) and the next once a video completes.
 /// </summary>
 public class VideoAdsManager : MonoBehaviour {
 
@@ -28,6 +29,7 @@ public class VideoAdsManager : MonoBehaviour {
 	void videoComplete(string tag)
 	{
 		dressupMngr.VideoAdComplete ();
+		HeyzapHandler.Instance.PreloadRewardedVideoAd ();
 	}
 
 	public void ShowRewardedAd()
