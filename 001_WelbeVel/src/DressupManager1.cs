@@ -408,10 +408,6 @@ public class DressupManager1 : MonoBehaviour
 				isOpen = false;
 				panelE.SetActive (false);
 			}
-		} else if (levelMode == "Boy") {
-			if (curN == 0 || curN == 1) {
-				Panel3Parts [curN].transform.GetChild (2).gameObject.SetActive (false);
-			}
 		}
 		isOpen = false;
 		panelE.SetActive (false);
