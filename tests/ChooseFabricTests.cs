@@ -110,6 +110,7 @@ public class ChooseFabricTests : Scene
 		Stroke(s, s.line1, s.scissorD, 40);
 		Assert.True(s.cut1.activeSelf);
 		Assert.True(s.cutPart[0].gameObject.activeSelf);
+		Stroke(s, s.line1, s.scissorD, 40);
 		Player.Run(1.7f);
 		Assert.False(s.cut1.activeSelf);
 		Assert.False(s.cutPart[0].gameObject.activeSelf);

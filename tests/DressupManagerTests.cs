@@ -103,8 +103,11 @@ public class DressupManagerTests : Scene
 		d.ShowPanelE(0);
 		Assert.True(d.panelE.activeSelf);
 		Assert.Equal("panelEIn", d.panelE.GetComponent<Animator>().state);
-		Assert.Same(d.panelEG1.transform.GetChild(2).GetComponent<Image>(), Prop(2));
+		Image e2 = Prop(2);
+		Assert.Same(d.panelEG1.transform.GetChild(2).GetComponent<Image>(), e2);
 		DressWith(2, 0);
+		d.ShowPanelE(1);
+		Assert.Same(e2, Prop(2));
 		Assert.Same(d.modelPropsSpr[2], d.modelParts[0].GetComponent<Image>().sprite);
 		Assert.True(d.modelParts[0].activeSelf);
 		Assert.False(d.modelParts[1].activeSelf);

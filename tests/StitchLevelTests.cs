@@ -61,6 +61,8 @@ public class StitchLevelTests : Scene
 		Assert.True(garment.GetComponent<Animator>().enabled);
 		Player.Run(sewing - 0.1f);
 		Assert.False(finished.activeSelf);
+		s.BeginDrag(s.machine);
+		s.EndDrag();
 		Player.Run(0.2f);
 		Assert.True(finished.activeSelf);
 		Assert.False(garment.activeSelf);
@@ -68,6 +70,10 @@ public class StitchLevelTests : Scene
 		Assert.False(s.machine.GetComponent<Animator>().enabled);
 		Assert.True(s.flower1.isPlaying);
 		Assert.Equal(modeAfter, commonVar.DressMode);
+		for (int i = 0; i < 3; i++) { Assert.Equal(i == next, s.nextBtn[i].activeSelf); }
+		s.BeginDrag(s.machine);
+		s.EndDrag();
+		Player.Run(sewing);
 		for (int i = 0; i < 3; i++) { Assert.Equal(i == next, s.nextBtn[i].activeSelf); }
 	}
 }

@@ -150,7 +150,8 @@ public class ChooseFabric : MonoBehaviour {
 		print (dis);
 		markerD.SetActive (false);
 		scissorD.SetActive (false);
-		if (dis > 20) {
+		// A stroke while a cut still runs is ignored, so each cut schedules cutStop once.
+		if (dis > 20 && !IsInvoking ("cutStop")) {
 			curObj.SetActive (false);
 			// lineStep runs 0 and 1 for the two marker lines, 2 and 3 for the two cuts, and 4 once
 			// everything is finished.

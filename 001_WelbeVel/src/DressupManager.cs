@@ -56,6 +56,7 @@ public class DressupManager : MonoBehaviour
     int pEContentChildCount;
 
     Vector3 startPos;
+    int siblingIndex;
 
     string curRewardIdS;
     int curRewardId;
@@ -349,8 +350,7 @@ public class DressupManager : MonoBehaviour
         if (n != 0)
         {
             // ShowPanelE points panel3PropsImg at panelE's children, so it is pointed back at the
-            // props LevelInitiate found. Drops and reward buttons reorder the children, so they are
-            // not picked by index again.
+            // props LevelInitiate found, in the panel3 groups or in the scroll content.
             panel3Props.CopyTo(panel3PropsImg, 0);
         }
 
@@ -554,8 +554,9 @@ public class DressupManager : MonoBehaviour
             dragable2 = true;
         }
         curObj = obj;
-        // EndDrag restores this position after the drop.
+        // EndDrag restores this position and this place among the siblings after the drop.
         startPos = obj.transform.position;
+        siblingIndex = obj.transform.GetSiblingIndex();
         // The item is moved under the model while dragged. EndDrag moves it back under the panel.
         curObj.transform.SetParent(model.transform);
     }
@@ -588,6 +589,7 @@ public class DressupManager : MonoBehaviour
         {
             curObj.transform.SetParent(curPEG.transform);
         }
+        curObj.transform.SetSiblingIndex(siblingIndex);
 
         if (dragable || dragable2)
         {

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Runs one stitching level as a small state machine in levelMode: 0 waits for a needle, 1 for a
-/// thread colour, 3 for starting the machine.
+/// thread colour, 3 for starting the machine, and 4 once it runs, when drops do nothing more.
 /// </summary>
 public class StitchLevel : MonoBehaviour {
 
@@ -41,8 +41,8 @@ public class StitchLevel : MonoBehaviour {
 	
 	public void BeginDrag(GameObject obj)
 	{
-		// In mode 3 the dragged object is the machine, so curId keeps the chosen thread index.
-		if (levelMode != 3) {
+		// From mode 3 on the dragged object is the machine, so curId keeps the chosen thread index.
+		if (levelMode < 3) {
 			// Draggable item names must be numbers starting at 1: "1" becomes index 0 in needleSp,
 			// threadSp and threadColor.
 			curId = int.Parse (obj.name);
@@ -63,8 +63,8 @@ public class StitchLevel : MonoBehaviour {
 	public void EndDrag()
 	{
 		if (levelMode == 0) {
+			particle.Emit(30);
 			if (audioMngr != null) {
-				particle.Emit(30);
 				audioMngr.revealSrc.Play();
 			}
 			needle.GetComponent<Image> ().sprite = needleSp [curId];
@@ -74,8 +74,8 @@ public class StitchLevel : MonoBehaviour {
 			G2.SetActive (true);
 			curObj.transform.position = pos;
 		} else if (levelMode == 1) {
+			particle.Emit(30);
 			if (audioMngr != null) {
-				particle.Emit(30);
 				audioMngr.revealSrc.Play();
 			}
 			thread.GetComponent<Image> ().sprite = threadSp [curId];
@@ -122,6 +122,7 @@ public class StitchLevel : MonoBehaviour {
 				}
 			}
 			machine.GetComponent<Animator> ().enabled = true;
+			levelMode = 4;
 		}
 	}
 

@@ -229,6 +229,15 @@ namespace UnityEngine
 			_parent.children.Add(this);
 		}
 
+		public int GetSiblingIndex() { return _parent == null ? 0 : _parent.children.IndexOf(this); }
+
+		public void SetSiblingIndex(int index)
+		{
+			if (_parent == null) { return; }
+			_parent.children.Remove(this);
+			_parent.children.Insert(System.Math.Min(index, _parent.children.Count), this);
+		}
+
 		public void Rotate(Vector3 eulers) { eulerAngles = eulerAngles + eulers; }
 	}
 
@@ -244,6 +253,11 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time)
 		{
 			Player.invokes.Add(new Player.Call { owner = this, method = methodName, due = Player.now + time, frame = Player.frame + 1 });
+		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return Player.invokes.Exists(c => c.owner == this && c.method == methodName);
 		}
 
 		/// <summary>Runs to the first yield now, then on later frames.</summary>
