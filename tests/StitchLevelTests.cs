@@ -61,8 +61,6 @@ public class StitchLevelTests : Scene
 		Assert.True(garment.GetComponent<Animator>().enabled);
 		Player.Run(sewing - 0.1f);
 		Assert.False(finished.activeSelf);
-		s.BeginDrag(s.machine);
-		s.EndDrag();
 		Player.Run(0.2f);
 		Assert.True(finished.activeSelf);
 		Assert.False(garment.activeSelf);
