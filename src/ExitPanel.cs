@@ -11,8 +11,7 @@ public class ExitPanel : MonoBehaviour
     {
         // Keeps the panel alive across scene loads.
         UnityEngine.Object.DontDestroyOnLoad(gameObject);
-        GameObject[] g = null;
-        g = UnityEngine.GameObject.FindGameObjectsWithTag("Exit");
+        GameObject[] g = UnityEngine.GameObject.FindGameObjectsWithTag("Exit");
         // When a second tagged copy exists, this instance destroys itself; every copy runs this
         // check, so the first loaded panel may also be destroyed.
         if (g.Length > 1)

@@ -16,9 +16,9 @@ namespace WelbeVel.HouseAds.Api
 
 			// Scale swings between startScale minus and plus pulseScale, e.g. 1 ± 0.1 gives 0.9 to
 			// 1.1. Unscaled time keeps the pulse running while paused.
-			newScale.x = startScale.x + (float)(Math.Cos(Time.unscaledTime * speed) * (double)pulseScale) ;
-			newScale.y = startScale.y + (float)(Math.Cos(Time.unscaledTime * speed) * (double)pulseScale) ;
-			newScale.z = startScale.z + (float)(Math.Cos(Time.unscaledTime * speed) * (double)pulseScale) ;
+			newScale.x = startScale.x + (float)(Math.Cos(Time.unscaledTime * speed) * pulseScale) ;
+			newScale.y = startScale.y + (float)(Math.Cos(Time.unscaledTime * speed) * pulseScale) ;
+			newScale.z = startScale.z + (float)(Math.Cos(Time.unscaledTime * speed) * pulseScale) ;
 
 			transform.localScale = newScale;
 		}
