@@ -358,13 +358,13 @@ public class DressupManager : MonoBehaviour
 
         // Each part uses a block of sprites as long as the image array. With 8 images, n = 2 uses
         // sprites 16 to 23.
-        int startPos = n * panel3PropsImg.Length;
+        int firstSprite = n * panel3PropsImg.Length;
         for (int i = 0; i < panel3PropsImg.Length; i++)
         {
-            panel3PropsImg[i].sprite = panel3PropsSpr[startPos + i];
+            panel3PropsImg[i].sprite = panel3PropsSpr[firstSprite + i];
 
             RectTransform rect = panel3PropsImg[i].gameObject.GetComponent<RectTransform>();
-            Vector3 sprSize = panel3PropsSpr[startPos + i].bounds.size;
+            Vector3 sprSize = panel3PropsSpr[firstSprite + i].bounds.size;
 
             if (levelMode == "Girl")
             {
@@ -385,7 +385,7 @@ public class DressupManager : MonoBehaviour
             if (curN != 0)
             {
                 // The name holds the sprite index that EndDrag parses to choose the model sprite.
-                panel3PropsImg[i].name = (startPos + i).ToString();
+                panel3PropsImg[i].name = (firstSprite + i).ToString();
 
 
                 // panelE is set back to its idle state before it is hidden.
@@ -663,20 +663,20 @@ public class DressupManager : MonoBehaviour
             }
 
             // curN is 0 here, so panelE always shows the first block of sprites.
-            int startPos = curN * panel3PropsImg.Length;
+            int firstSprite = curN * panel3PropsImg.Length;
             for (int i = 0; i < panel3PropsImg.Length; i++)
             {
-                panel3PropsImg[i].sprite = panel3PropsSpr[startPos + i];
+                panel3PropsImg[i].sprite = panel3PropsSpr[firstSprite + i];
 
                 RectTransform rect = panel3PropsImg[i].gameObject.GetComponent<RectTransform>();
-                Vector3 sprSize = panel3PropsSpr[startPos + i].bounds.size;
+                Vector3 sprSize = panel3PropsSpr[firstSprite + i].bounds.size;
 
                 if (levelMode == "Girl")
                 {
                     SetSpriteSize(rect, sprSize, 40);
                 }
 
-                panel3PropsImg[i].name = (startPos + i).ToString();
+                panel3PropsImg[i].name = (firstSprite + i).ToString();
             }
         }
     }
